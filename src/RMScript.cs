@@ -221,6 +221,7 @@ public partial class RMScript : RandomMap.RandomMap
     int num1 = -1;
     int num2 = -1;
     int num3 = nPredefinedArmyID;
+    int num4 = -1;
     // A caller-supplied army id lets several camps deploy into one shared army that moves as a
     // whole; -1 makes a fresh deploy army per camp.
     if (num3 == -1)
@@ -252,16 +253,15 @@ public partial class RMScript : RandomMap.RandomMap
       if (bForceArmy)
       {
         // The loop trigger repeats every 19 seconds and re-sends the deploy army, so troops that
-        // stall or scatter are pushed back toward the target. Its id is not kept, so nothing here
-        // fires it.
-        this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+        // stall or scatter are pushed back toward the target. The move trigger fires it.
+        num4 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
         this.TriggerCondition_Timer(19f);
         this.TriggerEffect_ArmyMove(playerID, num3, strTargetLoc, "true");
       }
       // The move trigger is created inactive and is fired by the spawn trigger after each deploy,
       // so new troops head out at once.
       num1 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-      this.TriggerEffect_ArmyMove(playerID, num3, strTargetLoc, "true");
+      this.TriggerEffect_ArmyMove(playerID, num3, strTargetLoc, "true", num4);
     }
     num2 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
     this.TriggerCondition_Timer(nSpawnInterval);
@@ -269,15 +269,11 @@ public partial class RMScript : RandomMap.RandomMap
     // condition fails and the camp stops deploying.
     if (armyID > -1)
       this.TriggerCondition_ArmyDistanceToPoint(playerID, armyID, locationString1, "<", 10f);
-    // Uses "<=", so up to MaintainCount + 1 of the deploy unit can exist; the location-based camp
-    // uses "<".
     if (MaintainCount > 0)
-      this.TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+      this.TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
     if (!string.IsNullOrEmpty(strReqQuestVar))
       this.TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
-    // Both camp helpers hard-code 180 here rather than reading m_MaxPopAllowed, so changing that
-    // field alone does not change the cap.
-    this.TriggerCondition_PlayerPopulation(playerID, "<", 180);
+    this.TriggerCondition_PlayerPopulation(playerID, "<", this.m_MaxPopAllowed);
     // Setting the ATTACK_COMPLETE quest variable to anything but 0 stops every camp at once.
     this.TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
     this.TriggerEffect_ArmyDeploy(playerID, num3, strDeployUnit, locationString1, 1, strDontSendHome);
@@ -389,7 +385,7 @@ public partial class RMScript : RandomMap.RandomMap
       this.TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
     if (!string.IsNullOrEmpty(strReqQuestVar))
       this.TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
-    this.TriggerCondition_PlayerPopulation(playerID, "<", 180);
+    this.TriggerCondition_PlayerPopulation(playerID, "<", this.m_MaxPopAllowed);
     this.TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
     this.TriggerEffect_ArmyDeploy(playerID, num4, strDeployUnit, locationString1, 1, strDontSendHome);
     if (num2 > -1)
