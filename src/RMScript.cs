@@ -217,15 +217,15 @@ public partial class RMScript : RandomMap.RandomMap
     float posZ = 0.0f;
     string strRandomBaseName = "UtilsCA_CAMPA_";
     string strDontSendHome = "true";
-    string locationString1 = null;
-    int num1 = -1;
-    int num2 = -1;
-    int num3 = nPredefinedArmyID;
-    int num4 = -1;
+    string campLocation = null;
+    int moveTriggerID = -1;
+    int spawnTriggerID = -1;
+    int deployArmyID = nPredefinedArmyID;
+    int loopTriggerID = -1;
     // A caller-supplied army id lets several camps deploy into one shared army that moves as a
     // whole; -1 makes a fresh deploy army per camp.
-    if (num3 == -1)
-      num3 = RandomMap.RandomMap.CreateArmy(playerID, strRandomBaseName + this.m_CurrentCampIndex + "_ARMY_DEPLOY");
+    if (deployArmyID == -1)
+      deployArmyID = RandomMap.RandomMap.CreateArmy(playerID, strRandomBaseName + this.m_CurrentCampIndex + "_ARMY_DEPLOY");
     ObjectDef objectDef = new ObjectDef(strRandomBaseName + this.m_CurrentCampIndex + "_FACTORY");
     objectDef.AddItem(strFactoryUnit, 1, 0.0f);
     objectDef.AddToClass(cSpawnerClass);
@@ -241,7 +241,7 @@ public partial class RMScript : RandomMap.RandomMap
     }
     objectDef.PlaceInArea(playerID, spawnArea, 1);
     RandomMap.RandomMap.GetUnitPosition(objectDef.GetUnitPlacedOfPlayer(playerID), out posX, out posZ);
-    locationString1 = RandomMap.RandomMap.GetTriggerLocationString(posX, posZ);
+    campLocation = RandomMap.RandomMap.GetTriggerLocationString(posX, posZ);
     // The factory goes into its own spawn army so the spawn trigger can test that the factory is
     // still standing near its placed position before deploying.
     int armyID = RandomMap.RandomMap.CreateArmy(playerID, strRandomBaseName + this.m_CurrentCampIndex + "_ARMY_SPAWN");
@@ -254,21 +254,21 @@ public partial class RMScript : RandomMap.RandomMap
       {
         // The loop trigger repeats every 19 seconds and re-sends the deploy army, so troops that
         // stall or scatter are pushed back toward the target. The move trigger fires it.
-        num4 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+        loopTriggerID = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
         this.TriggerCondition_Timer(19f);
-        this.TriggerEffect_ArmyMove(playerID, num3, strTargetLoc, "true");
+        this.TriggerEffect_ArmyMove(playerID, deployArmyID, strTargetLoc, "true");
       }
       // The move trigger is created inactive and is fired by the spawn trigger after each deploy,
       // so new troops head out at once.
-      num1 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-      this.TriggerEffect_ArmyMove(playerID, num3, strTargetLoc, "true", num4);
+      moveTriggerID = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+      this.TriggerEffect_ArmyMove(playerID, deployArmyID, strTargetLoc, "true", loopTriggerID);
     }
-    num2 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
+    spawnTriggerID = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
     this.TriggerCondition_Timer(nSpawnInterval);
     // When the factory is destroyed or moved more than 10 units from its start point this
     // condition fails and the camp stops deploying.
     if (armyID > -1)
-      this.TriggerCondition_ArmyDistanceToPoint(playerID, armyID, locationString1, "<", 10f);
+      this.TriggerCondition_ArmyDistanceToPoint(playerID, armyID, campLocation, "<", 10f);
     if (MaintainCount > 0)
       this.TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
     if (!string.IsNullOrEmpty(strReqQuestVar))
@@ -276,9 +276,9 @@ public partial class RMScript : RandomMap.RandomMap
     this.TriggerCondition_PlayerPopulation(playerID, "<", this.m_MaxPopAllowed);
     // Setting the ATTACK_COMPLETE quest variable to anything but 0 stops every camp at once.
     this.TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
-    this.TriggerEffect_ArmyDeploy(playerID, num3, strDeployUnit, locationString1, 1, strDontSendHome);
-    if (num1 > -1)
-      this.TriggerEffect_FireEvent(num1);
+    this.TriggerEffect_ArmyDeploy(playerID, deployArmyID, strDeployUnit, campLocation, 1, strDontSendHome);
+    if (moveTriggerID > -1)
+      this.TriggerEffect_FireEvent(moveTriggerID);
     if (nStartDelay > 0.0f)
     {
       // Deactivates the spawn trigger just created so it waits for the start trigger; this must
@@ -286,12 +286,12 @@ public partial class RMScript : RandomMap.RandomMap
       RandomMap.RandomMap.SetTriggerActive(false);
       this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_START", true, false);
       this.TriggerCondition_Timer(nStartDelay);
-      this.TriggerEffect_FireEvent(num2);
+      this.TriggerEffect_FireEvent(spawnTriggerID);
     }
     // Advanced after every camp so names built from the base name and index stay unique; the
     // counter is shared with the location-based helper.
     ++this.m_CurrentCampIndex;
-    return num2;
+    return spawnTriggerID;
   }
 
   /// <summary>
@@ -326,14 +326,14 @@ public partial class RMScript : RandomMap.RandomMap
     float posZ = 0.0f;
     string strRandomBaseName = "UtilsCA_CAMPL_";
     string strDontSendHome = "true";
-    string locationString1 = null;
-    int num1 = -1;
-    int num2 = -1;
-    int num3 = -1;
+    string campLocation = null;
+    int loopTriggerID = -1;
+    int moveTriggerID = -1;
+    int spawnTriggerID = -1;
     int armyID = -1;
-    int num4 = nPredefinedArmyID;
-    if (num4 == -1)
-      num4 = RandomMap.RandomMap.CreateArmy(playerID, strRandomBaseName + this.m_CurrentCampIndex + "_ARMY_DEPLOY");
+    int deployArmyID = nPredefinedArmyID;
+    if (deployArmyID == -1)
+      deployArmyID = RandomMap.RandomMap.CreateArmy(playerID, strRandomBaseName + this.m_CurrentCampIndex + "_ARMY_DEPLOY");
     if (!string.IsNullOrEmpty(strFactoryUnit))
     {
       ObjectDef objectDef = new ObjectDef(strRandomBaseName + this.m_CurrentCampIndex + "_FACTORY");
@@ -348,7 +348,7 @@ public partial class RMScript : RandomMap.RandomMap
       }
       objectDef.PlaceAtLoc(playerID, locX, locZ, 1);
       RandomMap.RandomMap.GetUnitPosition(objectDef.GetUnitPlacedOfPlayer(playerID), out posX, out posZ);
-      locationString1 = RandomMap.RandomMap.GetTriggerLocationString(posX, posZ);
+      campLocation = RandomMap.RandomMap.GetTriggerLocationString(posX, posZ);
       armyID = RandomMap.RandomMap.CreateArmy(playerID, strRandomBaseName + this.m_CurrentCampIndex + "_ARMY_SPAWN");
       RandomMap.RandomMap.AddUnitsToArmy(playerID, armyID, objectDef.mID);
     }
@@ -358,7 +358,7 @@ public partial class RMScript : RandomMap.RandomMap
       // factory they are passed straight to PlaceAtLoc.
       posX = RandomMap.RandomMap.XFractionToMeters(locX);
       posZ = RandomMap.RandomMap.ZFractionToMeters(locZ);
-      locationString1 = RandomMap.RandomMap.GetTriggerLocationString(posX, posZ);
+      campLocation = RandomMap.RandomMap.GetTriggerLocationString(posX, posZ);
     }
     if (!string.IsNullOrEmpty(strCampGrouping))
       this.UtilsAH_AddGrouping(playerID, strCampGrouping, posX + offsetX, posZ + offsetZ, strRandomBaseName, this.m_CurrentCampIndex, bRotate);
@@ -366,39 +366,39 @@ public partial class RMScript : RandomMap.RandomMap
     {
       if (bForceArmy)
       {
-        num1 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+        loopTriggerID = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
         this.TriggerCondition_Timer(nLoopDelay);
-        this.TriggerEffect_ArmyMove(playerID, num4, strTargetLoc, "true");
+        this.TriggerEffect_ArmyMove(playerID, deployArmyID, strTargetLoc, "true");
       }
-      num2 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+      moveTriggerID = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
       // Passes the loop trigger id, which is -1 when bForceArmy is false.
-      this.TriggerEffect_ArmyMove(playerID, num4, strTargetLoc, "true", num1);
+      this.TriggerEffect_ArmyMove(playerID, deployArmyID, strTargetLoc, "true", loopTriggerID);
     }
-    num3 = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
+    spawnTriggerID = this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
     // Fast-repeating spawners (5 seconds or less) get raised trigger priority.
     if (nSpawnInterval <= 5.0f)
       RandomMap.RandomMap.SetTriggerPriority(4);
     this.TriggerCondition_Timer(nSpawnInterval);
     if (armyID > -1)
-      this.TriggerCondition_ArmyDistanceToPoint(playerID, armyID, locationString1, "<", 10f);
+      this.TriggerCondition_ArmyDistanceToPoint(playerID, armyID, campLocation, "<", 10f);
     if (MaintainCount > 0)
       this.TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
     if (!string.IsNullOrEmpty(strReqQuestVar))
       this.TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
     this.TriggerCondition_PlayerPopulation(playerID, "<", this.m_MaxPopAllowed);
     this.TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
-    this.TriggerEffect_ArmyDeploy(playerID, num4, strDeployUnit, locationString1, 1, strDontSendHome);
-    if (num2 > -1)
-      this.TriggerEffect_FireEvent(num2);
+    this.TriggerEffect_ArmyDeploy(playerID, deployArmyID, strDeployUnit, campLocation, 1, strDontSendHome);
+    if (moveTriggerID > -1)
+      this.TriggerEffect_FireEvent(moveTriggerID);
     if (nStartDelay > 0.0f)
     {
       RandomMap.RandomMap.SetTriggerActive(false);
       this.CreateTrigger(strRandomBaseName + this.m_CurrentCampIndex + "_TRIGGER_START", true, false);
       this.TriggerCondition_Timer(nStartDelay);
-      this.TriggerEffect_FireEvent(num3);
+      this.TriggerEffect_FireEvent(spawnTriggerID);
     }
     ++this.m_CurrentCampIndex;
-    return num3;
+    return spawnTriggerID;
   }
 
   public override void Main()
