@@ -419,10 +419,10 @@ public partial class RMScript : RandomMap.RandomMap
       // in PostInitSetup, since they refer to its players and named areas.
       RandomMap.RandomMap.InitializeFromScenario(scenarioFile);
       RandomMap.RandomMap.SetSkipBeautify(true);
-      Class class1 = new Class("questTargets");
+      Class questTargetClass = new Class("questTargets");
       // The constraint is created but not kept or attached here, so it has no effect.
-      new ClassDistanceConstraint("quest target constraint", class1, 30f);
-      this.PlaceExternalObjects(class1, 0.0f);
+      new ClassDistanceConstraint("quest target constraint", questTargetClass, 30f);
+      this.PlaceExternalObjects(questTargetClass, 0.0f);
       this.UtilsGT_Init();
       this.FinishMapVisuals();
       this.PostInitSetup();
@@ -437,59 +437,59 @@ public partial class RMScript : RandomMap.RandomMap
   private void PostInitSetup()
   {
     // Wave targets: the bases of Player3 and Player4.
-    List<string> playerAreaNames1 = new List<string>();
-    playerAreaNames1.Add(this.UtilsAH_ConvertAreaToTriggerString("Player3"));
-    playerAreaNames1.Add(this.UtilsAH_ConvertAreaToTriggerString("Player4"));
-    List<string> playerAreaNames2 = new List<string>();
-    playerAreaNames2.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_B"));
-    List<string> playerAreaNames3 = new List<string>();
-    playerAreaNames3.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_A"));
-    playerAreaNames3.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_C"));
-    playerAreaNames3.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_D"));
+    List<string> targetLocations = new List<string>();
+    targetLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Player3"));
+    targetLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Player4"));
+    List<string> questBLocations = new List<string>();
+    questBLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_B"));
+    List<string> questLocations = new List<string>();
+    questLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_A"));
+    questLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_C"));
+    questLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_D"));
     // Widest spawn set: all three outer quest areas plus both Player1 and Player2 areas.
-    List<string> playerAreaNames4 = new List<string>();
-    playerAreaNames4.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_A"));
-    playerAreaNames4.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_C"));
-    playerAreaNames4.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_D"));
-    playerAreaNames4.Add(this.UtilsAH_ConvertAreaToTriggerString("Player1"));
-    playerAreaNames4.Add(this.UtilsAH_ConvertAreaToTriggerString("Player2"));
-    List<string> playerAreaNames5 = new List<string>();
-    playerAreaNames5.Add(this.UtilsAH_ConvertAreaToTriggerString("Player1"));
-    playerAreaNames5.Add(this.UtilsAH_ConvertAreaToTriggerString("Player2"));
+    List<string> questAndPlayerLocations = new List<string>();
+    questAndPlayerLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_A"));
+    questAndPlayerLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_C"));
+    questAndPlayerLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Quest_Area_D"));
+    questAndPlayerLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Player1"));
+    questAndPlayerLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Player2"));
+    List<string> playerLocations = new List<string>();
+    playerLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Player1"));
+    playerLocations.Add(this.UtilsAH_ConvertAreaToTriggerString("Player2"));
     // Ends the attack at 1020 seconds. The last wave here starts at 887 s, so all scheduled waves
     // begin before the cutoff.
     this.UtilsAH_SetAttackComplete(1020f);
     // Argument order appears to be start time, player, unit, count, number of repeats, repeat
     // interval, spawn areas, target areas. Example: 25 repeats every 33 s from 120 s run until
     // about 120 + 24 × 33 = 912 s.
-    this.UtilsWA_SpawnWave(120f, 2, "Ce_Inf_Spearman", 2, 25, 33f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(140f, 2, "Ce_Inf_Spearman", 3, 26, 31f, playerAreaNames3, playerAreaNames1);
-    this.UtilsWA_SpawnWave(270f, 2, "Ce_Inf_LongSowrdsman", 1, 16, 44f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(270f, 2, "Ce_Inf_Spearman", 4, 16, 44f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(330f, 2, "Ce_Inf_LongSowrdsman", 1, 14, 44f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(330f, 2, "Ce_Inf_Spearman", 4, 14, 44f, playerAreaNames5, playerAreaNames1);
+    this.UtilsWA_SpawnWave(120f, 2, "Ce_Inf_Spearman", 2, 25, 33f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(140f, 2, "Ce_Inf_Spearman", 3, 26, 31f, questLocations, targetLocations);
+    this.UtilsWA_SpawnWave(270f, 2, "Ce_Inf_LongSowrdsman", 1, 16, 44f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(270f, 2, "Ce_Inf_Spearman", 4, 16, 44f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(330f, 2, "Ce_Inf_LongSowrdsman", 1, 14, 44f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(330f, 2, "Ce_Inf_Spearman", 4, 14, 44f, playerLocations, targetLocations);
     // The 385/390/395 s waves repeat once each a few seconds apart, giving a single burst at about
     // 6.5 minutes.
-    this.UtilsWA_SpawnWave(385f, 2, "Ce_Inf_Spearman", 8, 1, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(390f, 2, "Ce_Inf_Spearman", 6, 1, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(395f, 2, "Ce_Arc_Gaesatae_C", 2, 1, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(330f, 2, "Ce_Inf_LongSowrdsman", 2, 10, 61f, playerAreaNames3, playerAreaNames1);
-    this.UtilsWA_SpawnWave(330f, 2, "Ce_Arc_Slinger", 4, 10, 61f, playerAreaNames3, playerAreaNames1);
-    this.UtilsWA_SpawnWave(564f, 2, "Ce_Inf_Spearman", 6, 2, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(572f, 2, "Ce_Inf_Spearman", 7, 2, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(577f, 2, "Ce_Arc_Gaesatae_C", 2, 1, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(581f, 2, "Ce_Inf_WoadRaider", 2, 1, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(690f, 2, "Ce_Inf_Spearman", 5, 1, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(690f, 2, "Ce_Inf_WoadRaider", 2, 2, 4f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(750f, 2, "Ce_Inf_Spearman", 1, 9, 21f, playerAreaNames4, playerAreaNames1);
-    this.UtilsWA_SpawnWave(750f, 2, "Ce_Inf_LongSowrdsman", 2, 9, 21f, playerAreaNames4, playerAreaNames1);
-    this.UtilsWA_SpawnWave(750f, 2, "Ce_Arc_Gaesatae_C", 2, 10, 21f, playerAreaNames4, playerAreaNames1);
-    this.UtilsWA_SpawnWave(750f, 2, "Ce_Arc_Bowman", 2, 19, 10f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(855f, 2, "Ce_Inf_Spearman", 5, 2, 4f, playerAreaNames5, playerAreaNames1);
+    this.UtilsWA_SpawnWave(385f, 2, "Ce_Inf_Spearman", 8, 1, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(390f, 2, "Ce_Inf_Spearman", 6, 1, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(395f, 2, "Ce_Arc_Gaesatae_C", 2, 1, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(330f, 2, "Ce_Inf_LongSowrdsman", 2, 10, 61f, questLocations, targetLocations);
+    this.UtilsWA_SpawnWave(330f, 2, "Ce_Arc_Slinger", 4, 10, 61f, questLocations, targetLocations);
+    this.UtilsWA_SpawnWave(564f, 2, "Ce_Inf_Spearman", 6, 2, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(572f, 2, "Ce_Inf_Spearman", 7, 2, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(577f, 2, "Ce_Arc_Gaesatae_C", 2, 1, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(581f, 2, "Ce_Inf_WoadRaider", 2, 1, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(690f, 2, "Ce_Inf_Spearman", 5, 1, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(690f, 2, "Ce_Inf_WoadRaider", 2, 2, 4f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(750f, 2, "Ce_Inf_Spearman", 1, 9, 21f, questAndPlayerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(750f, 2, "Ce_Inf_LongSowrdsman", 2, 9, 21f, questAndPlayerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(750f, 2, "Ce_Arc_Gaesatae_C", 2, 10, 21f, questAndPlayerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(750f, 2, "Ce_Arc_Bowman", 2, 19, 10f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(855f, 2, "Ce_Inf_Spearman", 5, 2, 4f, playerLocations, targetLocations);
     // Rams in the 887 s wave come only from the Player1 and Player2 areas, unlike the archers
     // started at the same time.
-    this.UtilsWA_SpawnWave(887f, 2, "Ce_Sie_Ram", 2, 2, 1f, playerAreaNames5, playerAreaNames1);
-    this.UtilsWA_SpawnWave(887f, 2, "Ce_Arc_Gaesatae_C", 4, 2, 4f, playerAreaNames3, playerAreaNames1);
+    this.UtilsWA_SpawnWave(887f, 2, "Ce_Sie_Ram", 2, 2, 1f, playerLocations, targetLocations);
+    this.UtilsWA_SpawnWave(887f, 2, "Ce_Arc_Gaesatae_C", 4, 2, 4f, questLocations, targetLocations);
     List<string> unitsMelee = new List<string>();
     unitsMelee.Add("Ce_Inf_Spearman");
     unitsMelee.Add("Ce_Inf_LongSowrdsman");
@@ -503,9 +503,9 @@ public partial class RMScript : RandomMap.RandomMap
     unitsRanged.Add("Ce_Arc_Bowman");
     // All Celtic attackers for player 2 start with damage cut by 40 percent. The same value is
     // passed for each of the four rates.
-    float num = -0.4f;
-    this.UtilsCT_ModifyUnitDPS(2, unitsMelee, num, num, num, num, true);
-    this.UtilsCT_ModifyUnitDPS(2, unitsRanged, num, num, num, num, false);
+    float damageChange = -0.4f;
+    this.UtilsCT_ModifyUnitDPS(2, unitsMelee, damageChange, damageChange, damageChange, damageChange, true);
+    this.UtilsCT_ModifyUnitDPS(2, unitsRanged, damageChange, damageChange, damageChange, damageChange, false);
     // Each pair adds a toggle tied to player 1's population; the thresholds rise 55, 70, 90, 100,
     // 110, with amounts 0.1, 0.1, 0.1, 0.2, 0.4. If they add back when the threshold is passed,
     // the total of 0.9 would more than undo the -0.4 once all five are reached.
