@@ -230,15 +230,9 @@ public partial class RMScript : RandomMap.RandomMap
     objectDef.AddItem(strFactoryUnit, 1, 0.0f);
     objectDef.AddToClass(cSpawnerClass);
     if (nEdgeDist > 0.0f)
-    {
-      EdgeDistanceConstraint edgeDistanceConstraint = new EdgeDistanceConstraint(strRandomBaseName + this.m_CurrentCampIndex + "_EDGE", spawnArea, nEdgeDist);
-      objectDef.AddConstraint(edgeDistanceConstraint);
-    }
+      objectDef.AddConstraint(new EdgeDistanceConstraint(strRandomBaseName + this.m_CurrentCampIndex + "_EDGE", spawnArea, nEdgeDist));
     if (nClassDist > 0.0f)
-    {
-      ClassDistanceConstraint distanceConstraint = new ClassDistanceConstraint(strRandomBaseName + this.m_CurrentCampIndex + "_CLASS", cSpawnerClass, nClassDist);
-      objectDef.AddConstraint(distanceConstraint);
-    }
+      objectDef.AddConstraint(new ClassDistanceConstraint(strRandomBaseName + this.m_CurrentCampIndex + "_CLASS", cSpawnerClass, nClassDist));
     objectDef.PlaceInArea(playerID, spawnArea, 1);
     RandomMap.RandomMap.GetUnitPosition(objectDef.GetUnitPlacedOfPlayer(playerID), out posX, out posZ);
     campLocation = RandomMap.RandomMap.GetTriggerLocationString(posX, posZ);
@@ -459,8 +453,8 @@ public partial class RMScript : RandomMap.RandomMap
     // Ends the attack at 1020 seconds. The last wave here starts at 887 s, so all scheduled waves
     // begin before the cutoff.
     this.UtilsAH_SetAttackComplete(1020f);
-    // Argument order appears to be start time, player, unit, count, number of repeats, repeat
-    // interval, spawn areas, target areas. Example: 25 repeats every 33 s from 120 s run until
+    // Arguments: start time, player, unit, count, number of repeats, repeat interval, spawn
+    // locations, target locations. Example: 25 repeats every 33 s from 120 s run until
     // about 120 + 24 × 33 = 912 s.
     this.UtilsWA_SpawnWave(120f, 2, "Ce_Inf_Spearman", 2, 25, 33f, playerLocations, targetLocations);
     this.UtilsWA_SpawnWave(140f, 2, "Ce_Inf_Spearman", 3, 26, 31f, questLocations, targetLocations);
@@ -507,8 +501,9 @@ public partial class RMScript : RandomMap.RandomMap
     this.UtilsCT_ModifyUnitDPS(2, unitsMelee, damageChange, damageChange, damageChange, damageChange, true);
     this.UtilsCT_ModifyUnitDPS(2, unitsRanged, damageChange, damageChange, damageChange, damageChange, false);
     // Each pair adds a toggle tied to player 1's population; the thresholds rise 55, 70, 90, 100,
-    // 110, with amounts 0.1, 0.1, 0.1, 0.2, 0.4. If they add back when the threshold is passed,
-    // the total of 0.9 would more than undo the -0.4 once all five are reached.
+    // 110, with amounts 0.1, 0.1, 0.1, 0.2, 0.4. Each amount is added back while the population is
+    // at or above its threshold, so once all five are reached the total of 0.9 more than undoes
+    // the -0.4.
     this.UtilsCT_SetDPSPopCheckToggle(0.1f, unitsMelee, 2, 1, 55, true);
     this.UtilsCT_SetDPSPopCheckToggle(0.1f, unitsRanged, 2, 1, 55, false);
     this.UtilsCT_SetDPSPopCheckToggle(0.1f, unitsMelee, 2, 1, 70, true);
